@@ -338,6 +338,7 @@ namespace AudioSpy
                 // The whole section is cleared first so that processes removed from the list do
                 // not stay in the file.
                 deleteSection(Application.StartupPath + "\\Settings.ini", "Auto Capture");
+                writeSection(Application.StartupPath + "\\Settings.ini", "Auto Capture");
                 foreach (autoCaptureProcess temp in autoCaptureList)
                 {
                     WriteBool(Application.StartupPath + "\\Settings.ini", "Auto Capture", temp.process, temp.autoCapture);

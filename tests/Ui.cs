@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AudioSpy;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the program's forms as a user would: opens them, answers their dialogs and waits for
+/// what they do. Each test starts from no Settings.ini and an empty auto capture list.
+/// </summary>
+public class Ui : IDisposable
+{
+    protected static readonly string Startup = Application.StartupPath;
+    private readonly List<Process> players = new List<Process>();
+
+    public Ui()
+    {
+        File.Delete(Path.Combine(Startup, "Settings.ini"));
+        if (Directory.Exists(Path.Combine(Startup, "Capture"))) Directory.Delete(Path.Combine(Startup, "Capture"), true);
+        Settings.autoCaptureList.Clear();
+    }
+
+    public virtual void Dispose()
+    {
+        Settings.refreshProcessesListTimer.Stop();
+        Settings.refreshAutoCaptureTimer.Stop();
+        foreach (Process paplay in players.Where(p => !p.HasExited)) paplay.Kill();
+        Pump(() => players.All(p => p.HasExited), 2000);
+        Pump(() => false, 300);
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+    }
+
+    protected static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+    }
+
+    protected static object Call(object target, string method, params object[] args)
+    {
+        Type type = target as Type ?? target.GetType();
+        return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Invoke(target is Type ? null : target, args);
+    }
+
+    /// <summary>Lets the forms work until the condition holds, for at most the given time.</summary>
+    protected static bool Pump(Func<bool> until, int milliseconds = 10000)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!until())
+        {
+            if (clock.ElapsedMilliseconds > milliseconds) return false;
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        return true;
+    }
+
+    /// <summary>Runs open and hands each modal dialog that it shows to answer, which closes it.</summary>
+    protected static List<Form> Dialogs(Action open, Action<Form> answer)
+    {
+        List<Form> seen = new List<Form>();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        timer.Interval = 100;
+        timer.Tick += delegate
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
+            if (dialog == null) return;
+            seen.Add(dialog);
+            answer(dialog);
+        };
+        timer.Start();
+        open();
+        Pump(() => seen.Count > 0, 3000);
+        timer.Dispose();
+        return seen;
+    }
+
+    /// <summary>Starts the main window as Program.Main does, closing the demo notice.</summary>
+    protected static Form1 Start()
+    {
+        Form1 form = new Form1();
+        Dialogs(form.Show, dialog => dialog.Close());
+        return form;
+    }
+
+    /// <summary>Plays a tone of the given length through the sound server.</summary>
+    protected Process Play(int seconds)
+    {
+        string wav = Path.Combine(Path.GetTempPath(), "tone" + seconds + ".wav");
+        using (BinaryWriter writer = new BinaryWriter(File.Create(wav)))
+        {
+            int bytes = seconds * 44100 * 2;
+            writer.Write("RIFF".ToCharArray());
+            writer.Write(36 + bytes);
+            writer.Write("WAVEfmt ".ToCharArray());
+            writer.Write(new int[] { 16, 0x10001, 44100, 88200, 0x100002 }.SelectMany(BitConverter.GetBytes).ToArray());
+            writer.Write("data".ToCharArray());
+            writer.Write(bytes);
+            for (int i = 0; i < bytes / 2; i++) writer.Write((short)(8000 * Math.Sin(i * 0.06)));
+        }
+        Process paplay = Process.Start(new ProcessStartInfo("paplay", wav) { UseShellExecute = false });
+        players.Add(paplay);
+        Pump(() => Hosts.CaptureDriver.PlayingProcesses().ContainsKey((uint)paplay.Id), 5000);
+        return paplay;
+    }
+}

@@ -89,6 +89,17 @@ public class Ui : IDisposable
         return form;
     }
 
+    protected static string Run(string file, string arguments)
+    {
+        ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+        using (Process process = Process.Start(info))
+        {
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+
     /// <summary>Plays a tone of the given length through the sound server.</summary>
     protected Process Play(int seconds)
     {

@@ -8,7 +8,7 @@ namespace Hosts
     {
         public static void BringToFront(int processId)
         {
-            ProcessStartInfo info = new ProcessStartInfo("xdotool", "search --pid " + processId + " windowraise windowfocus");
+            ProcessStartInfo info = new ProcessStartInfo("xdotool", "search --onlyvisible --pid " + processId + " windowraise windowfocus");
             info.UseShellExecute = false;
             using (Process xdotool = Process.Start(info))
             {

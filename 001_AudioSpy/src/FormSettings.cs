@@ -378,28 +378,28 @@ namespace AudioSpy
                 this.listViewFileFormat.Items[Settings.file_process.name].Checked = false;
             }
             else
-                this.moveItem(this.listViewFileFormat.Items[Settings.file_process.name].Index, Settings.file_process.poz - 1);
+                this.moveItem(this.listViewFileFormat.Items.IndexOf(this.listViewFileFormat.Items[Settings.file_process.name]), Settings.file_process.poz - 1);
             if (Settings.file_date.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_date.name].ImageKey = "delete";
                 this.listViewFileFormat.Items[Settings.file_date.name].Checked = false;
             }
             else
-                this.moveItem(this.listViewFileFormat.Items[Settings.file_date.name].Index, Settings.file_date.poz - 1);
+                this.moveItem(this.listViewFileFormat.Items.IndexOf(this.listViewFileFormat.Items[Settings.file_date.name]), Settings.file_date.poz - 1);
             if (Settings.file_time.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_time.name].ImageKey = "delete";
                 this.listViewFileFormat.Items[Settings.file_time.name].Checked = false;
             }
             else
-                this.moveItem(this.listViewFileFormat.Items[Settings.file_time.name].Index, Settings.file_time.poz - 1);
+                this.moveItem(this.listViewFileFormat.Items.IndexOf(this.listViewFileFormat.Items[Settings.file_time.name]), Settings.file_time.poz - 1);
             if (Settings.file_counter.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_counter.name].ImageKey = "delete";
                 this.listViewFileFormat.Items[Settings.file_counter.name].Checked = false;
             }
             else
-                this.moveItem(this.listViewFileFormat.Items[Settings.file_counter.name].Index, Settings.file_counter.poz - 1);
+                this.moveItem(this.listViewFileFormat.Items.IndexOf(this.listViewFileFormat.Items[Settings.file_counter.name]), Settings.file_counter.poz - 1);
         }
 
         private void buttonDir_Click(object sender, EventArgs e)
@@ -424,16 +424,16 @@ namespace AudioSpy
                 // Position is the item index plus one, or 0 when unchecked. With DATE, PROCESS
                 // NAME, TIME (removed), COUNTER this gives date 1, process 2, time 0, counter 4,
                 // so a removed part still takes up an index.
-                int processPosition = listViewItem.Checked ? listViewItem.Index + 1 : 0;
+                int processPosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 Settings.file_process.poz = processPosition;
                 listViewItem = this.listViewFileFormat.Items[Settings.file_date.name];
-                int datePosition = listViewItem.Checked ? listViewItem.Index + 1 : 0;
+                int datePosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 Settings.file_date.poz = datePosition;
                 listViewItem = this.listViewFileFormat.Items[Settings.file_time.name];
-                int timePosition = listViewItem.Checked ? listViewItem.Index + 1 : 0;
+                int timePosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 Settings.file_time.poz = timePosition;
                 listViewItem = this.listViewFileFormat.Items[Settings.file_counter.name];
-                int counterPosition = listViewItem.Checked ? listViewItem.Index + 1 : 0;
+                int counterPosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 Settings.file_counter.poz = counterPosition;
                 Settings.saveToDirectory = this.textBoxDir.Text;
                 Settings.autoRefreshU = this.checkBoxUseAutoRefresh.Checked;
@@ -569,12 +569,12 @@ namespace AudioSpy
             this.buttonDelete.Enabled = false;
             if (!e.IsSelected)
                 return;
-            if (e.ItemIndex == 0)
+            if (this.listViewFileFormat.Items.IndexOf(e.Item) == 0)
             {
                 this.buttonDown.Enabled = true;
                 this.buttonUp.Enabled = false;
             }
-            else if (e.ItemIndex == this.listViewFileFormat.Items.Count - 1)
+            else if (this.listViewFileFormat.Items.IndexOf(e.Item) == this.listViewFileFormat.Items.Count - 1)
             {
                 this.buttonDown.Enabled = false;
                 this.buttonUp.Enabled = true;

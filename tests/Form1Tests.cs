@@ -11,21 +11,6 @@ using Xunit;
 
 public class Form1Tests : Ui
 {
-    private static GLVItem Row(Form1 form, string name)
-    {
-        return Get<GlacialListView>(form, "glvProcesses").Items.Find(name);
-    }
-
-    private static Button Button(GLVItem item, int column)
-    {
-        return (Button)item.SubItems[column].Control;
-    }
-
-    private static string Messages(Form1 form)
-    {
-        return Get<RichTextBox>(form, "richTextBoxMessages").Text;
-    }
-
     /// <summary>Refreshes the list while a tone plays and records it with Rec and Stop.</summary>
     private static GLVItem Record(Form1 form, Process paplay, int milliseconds)
     {

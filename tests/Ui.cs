@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AudioSpy;
+using GlacialComponents.Controls.GlacialListView;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,11 +19,12 @@ using Xunit;
 public class Ui : IDisposable
 {
     protected static readonly string Startup = Application.StartupPath;
+    protected static readonly string Ini = Path.Combine(Startup, "Settings.ini");
     private readonly List<Process> players = new List<Process>();
 
     public Ui()
     {
-        File.Delete(Path.Combine(Startup, "Settings.ini"));
+        File.Delete(Ini);
         if (Directory.Exists(Path.Combine(Startup, "Capture"))) Directory.Delete(Path.Combine(Startup, "Capture"), true);
         Settings.autoCaptureList.Clear();
     }
@@ -87,6 +89,21 @@ public class Ui : IDisposable
         Form1 form = new Form1();
         Dialogs(form.Show, dialog => dialog.Close());
         return form;
+    }
+
+    protected static GLVItem Row(Form1 form, string name)
+    {
+        return Get<GlacialListView>(form, "glvProcesses").Items.Find(name);
+    }
+
+    protected static Button Button(GLVItem item, int column)
+    {
+        return (Button)item.SubItems[column].Control;
+    }
+
+    protected static string Messages(Form1 form)
+    {
+        return Get<RichTextBox>(form, "richTextBoxMessages").Text;
     }
 
     protected static string Run(string file, string arguments)

@@ -75,7 +75,7 @@ public class Form1Tests : Ui
     public void StopEndsTheCaptureWithAValidWavAndResetsTheButtons()
     {
         Form1 form = Start();
-        GLVItem item = Record(form, Play(5), 2500);
+        GLVItem item = Record(form, Play(6), 3000);
 
         Assert.True(Pump(() => Button(item, 2).Enabled && Button(item, 4).Enabled && !Button(item, 3).Enabled), "buttons");
         Assert.False(((AudioSpyLib.audioProcess)item.Tag).recording);
@@ -88,7 +88,7 @@ public class Form1Tests : Ui
     public void PlayMovesTheTrackBarAndStopsAtTheEnd()
     {
         Form1 form = Start();
-        GLVItem item = Record(form, Play(5), 2500);
+        GLVItem item = Record(form, Play(6), 3000);
         TrackBar trackBar = Get<TrackBar>(form, "trackBarPlaying");
 
         Button(item, 4).PerformClick();
@@ -142,8 +142,8 @@ public class Form1Tests : Ui
     public void DeleteSelectedRemovesARecordedProcessThatIsGone()
     {
         Form1 form = Start();
-        Process paplay = Play(5);
-        GLVItem item = Record(form, paplay, 2500);
+        Process paplay = Play(6);
+        GLVItem item = Record(form, paplay, 3000);
         ToolStripMenuItem delete = Get<ToolStripMenuItem>(form, "deleteSelectedToolStripMenuItem");
         Call(form, "cmsProcesses_Opening", null, new CancelEventArgs());
         Assert.False(delete.Enabled);

@@ -19,15 +19,15 @@ public class DialogTests : Ui
             Get<Button>(dialog, "buttonSave").PerformClick();
         });
         Assert.Contains("[Auto Capture]\r\npacat=1\r\n", File.ReadAllText(Ini));
-        Assert.True(Settings.refreshAutoCaptureTimer.Enabled);
+        Assert.True(Settings.refreshAutoCaptureTimer.Enabled, "armed");
 
         var paplay = Play(4);
-        Assert.True(Pump(() => Row(form, "pacat") != null && ((AudioSpyLib.audioProcess)Row(form, "pacat").Tag).recording));
+        Assert.True(Pump(() => Row(form, "pacat") != null && ((AudioSpyLib.audioProcess)Row(form, "pacat").Tag).recording), "recording");
         Assert.Contains("Start Capture for Process pacat", Messages(form));
         Assert.False(Settings.autoCaptureList[0].autoCaptureDone);
 
         paplay.Kill();
-        Assert.True(Pump(() => Messages(form).Contains("Capture done") && Settings.autoCaptureList[0].autoCaptureDone));
+        Assert.True(Pump(() => Messages(form).Contains("Capture done") && Settings.autoCaptureList[0].autoCaptureDone), "rearmed");
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class Form1Tests : Ui
     [Fact]
     public void StartReadsTheDefaultSettingsAndShowsTheDemoNotice()
     {
-        Form1 form = new Form1();
+        Form1 form = NewForm1();
         var dialogs = Dialogs(form.Show, dialog => dialog.Close());
 
         Assert.IsType<FormDemoNotice>(Assert.Single(dialogs));
@@ -106,7 +106,7 @@ public class Form1Tests : Ui
         Environment.SetEnvironmentVariable("PULSE_SERVER", "unix:/nonexistent");
         try
         {
-            Form1 form = new Form1();
+            Form1 form = NewForm1();
             var dialogs = Dialogs(form.Show, dialog => dialog.Close());
 
             Assert.Equal("AudioSpy Driver Not Installed!", dialogs[0].Text);
@@ -129,7 +129,7 @@ public class Form1Tests : Ui
         Pump(() => false, 500);
         string id = Run("xdotool", "search --name \"Window of paplay\"").Trim();
         Run("xprop", "-id " + id + " -f _NET_WM_PID 32c -set _NET_WM_PID " + paplay.Id);
-        Run("xdotool", "search --name \"^AudioSpy$\" windowfocus");
+        Run("xdotool", "search --onlyvisible --name \"^AudioSpy$\" windowfocus");
         Get<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();
         Row(form, "pacat").Selected = true;
 

@@ -76,7 +76,7 @@ public class SettingsTests : Ui
     public void TheFileNameFollowsThePartsPositionsAndCountsExistingFiles()
     {
         if (DateTime.Now.Second >= 58) Thread.Sleep(3000);
-        Form1 form = new Form1();
+        Form1 form = NewForm1();
         Settings.saveToDirectory = Path.Combine(Startup, "Capture");
         AudioSpyLib.audioProcess ap = new AudioSpyLib.audioProcess { name = "pacat" };
         string date = DateTime.Now.ToString("dd.MM.yyyy"), time = DateTime.Now.ToString("hh") + "h" + DateTime.Now.ToString("mm") + "min";

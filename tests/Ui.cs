@@ -21,6 +21,7 @@ public class Ui : IDisposable
     protected static readonly string Startup = Application.StartupPath;
     protected static readonly string Ini = Path.Combine(Startup, "Settings.ini");
     private readonly List<Process> players = new List<Process>();
+    private readonly List<Form1> windows = new List<Form1>();
 
     public Ui()
     {
@@ -33,10 +34,17 @@ public class Ui : IDisposable
     {
         Settings.refreshProcessesListTimer.Stop();
         Settings.refreshAutoCaptureTimer.Stop();
+        // Each Form1 adds its handlers to the shared timers: a test's window must not tick in the next.
+        foreach (Form1 form in windows)
+        {
+            Settings.refreshProcessesListTimer.Tick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "refreshProcessesListTimer_Tick");
+            Settings.refreshAutoCaptureTimer.Tick -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "refreshAutoCaptureTimer_Tick");
+        }
         foreach (Process paplay in players.Where(p => !p.HasExited)) paplay.Kill();
         Pump(() => players.All(p => p.HasExited), 2000);
         Pump(() => false, 300);
-        foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+        // Hidden, not disposed: a process that ends later still finds its list to leave.
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Hide();
     }
 
     protected static T Get<T>(object target, string field)
@@ -83,10 +91,18 @@ public class Ui : IDisposable
         return seen;
     }
 
-    /// <summary>Starts the main window as Program.Main does, closing the demo notice.</summary>
-    protected static Form1 Start()
+    /// <summary>Makes a main window that the test cleans up after.</summary>
+    protected Form1 NewForm1()
     {
         Form1 form = new Form1();
+        windows.Add(form);
+        return form;
+    }
+
+    /// <summary>Starts the main window as Program.Main does, closing the demo notice.</summary>
+    protected Form1 Start()
+    {
+        Form1 form = NewForm1();
         Dialogs(form.Show, dialog => dialog.Close());
         return form;
     }

@@ -11,11 +11,17 @@ using Xunit;
 
 public class Form1Tests : Ui
 {
-    /// <summary>Refreshes the list while a tone plays and records it with Rec and Stop.</summary>
-    private static GLVItem Record(Form1 form, Process paplay, int milliseconds)
+    /// <summary>Clicks the toolbar's Refresh and gives the row of the tone that plays.</summary>
+    private static GLVItem Refresh(Form1 form)
     {
         Get<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();
-        GLVItem item = Row(form, "pacat");
+        return Row(form, "pacat");
+    }
+
+    /// <summary>Refreshes the list while a tone plays and records it with Rec and Stop.</summary>
+    private static GLVItem Record(Form1 form, int milliseconds)
+    {
+        GLVItem item = Refresh(form);
         Button(item, 2).PerformClick();
         Pump(() => false, milliseconds);
         Button(item, 3).PerformClick();
@@ -55,9 +61,8 @@ public class Form1Tests : Ui
     public void RecordWritesTheProcessSoundIntoANamedWavFile()
     {
         Form1 form = Start();
-        Process paplay = Play(4);
-        Get<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();
-        GLVItem item = Row(form, "pacat");
+        Play(4);
+        GLVItem item = Refresh(form);
         string expected = Startup + "\\Capture\\pacat_" + DateTime.Now.ToString("dd.MM.yyyy") + "_" + DateTime.Now.ToString("hh") + "h" + DateTime.Now.ToString("mm") + "min.wav";
 
         Button(item, 2).PerformClick();
@@ -75,7 +80,8 @@ public class Form1Tests : Ui
     public void StopEndsTheCaptureWithAValidWavAndResetsTheButtons()
     {
         Form1 form = Start();
-        GLVItem item = Record(form, Play(6), 3000);
+        Play(6);
+        GLVItem item = Record(form, 3000);
 
         Assert.True(Pump(() => Button(item, 2).Enabled && Button(item, 4).Enabled && !Button(item, 3).Enabled), "buttons");
         Assert.False(((AudioSpyLib.audioProcess)item.Tag).recording);
@@ -88,7 +94,8 @@ public class Form1Tests : Ui
     public void PlayMovesTheTrackBarAndStopsAtTheEnd()
     {
         Form1 form = Start();
-        GLVItem item = Record(form, Play(6), 3000);
+        Play(6);
+        GLVItem item = Record(form, 3000);
         TrackBar trackBar = Get<TrackBar>(form, "trackBarPlaying");
 
         Button(item, 4).PerformClick();
@@ -130,8 +137,7 @@ public class Form1Tests : Ui
         string id = Run("xdotool", "search --name \"Window of paplay\"").Trim();
         Run("xprop", "-id " + id + " -f _NET_WM_PID 32c -set _NET_WM_PID " + paplay.Id);
         Run("xdotool", "search --onlyvisible --name \"^AudioSpy$\" windowfocus");
-        Get<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();
-        Row(form, "pacat").Selected = true;
+        Refresh(form).Selected = true;
 
         Get<ToolStripButton>(form, "toolStripButtonView").PerformClick();
 
@@ -143,15 +149,14 @@ public class Form1Tests : Ui
     {
         Form1 form = Start();
         Process paplay = Play(6);
-        GLVItem item = Record(form, paplay, 3000);
+        GLVItem item = Record(form, 3000);
         ToolStripMenuItem delete = Get<ToolStripMenuItem>(form, "deleteSelectedToolStripMenuItem");
         Call(form, "cmsProcesses_Opening", null, new CancelEventArgs());
         Assert.False(delete.Enabled);
 
         paplay.Kill();
         Pump(() => false, 1000);
-        Get<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();
-        Assert.Same(item, Row(form, "pacat"));
+        Assert.Same(item, Refresh(form));
         Assert.Equal(System.Drawing.Color.WhiteSmoke, item.BackColor);
         Call(form, "cmsProcesses_Opening", null, new CancelEventArgs());
         Assert.True(delete.Enabled);
@@ -165,8 +170,7 @@ public class Form1Tests : Ui
     {
         Form1 form = Start();
         Play(5);
-        Get<ToolStripButton>(form, "toolStripButtonRefresh").PerformClick();
-        GLVItem item = Row(form, "pacat");
+        GLVItem item = Refresh(form);
         Button(item, 2).PerformClick();
         AudioSpyLib.audioProcess ap = (AudioSpyLib.audioProcess)item.Tag;
         ap.time.Stop();

@@ -63,7 +63,7 @@ public class Form1Tests : Ui
         Form1 form = Start();
         Play(4);
         GLVItem item = Refresh(form);
-        string expected = Startup + "\\Capture\\pacat_" + DateTime.Now.ToString("dd.MM.yyyy") + "_" + DateTime.Now.ToString("hh") + "h" + DateTime.Now.ToString("mm") + "min.wav";
+        string expected = Startup + "\\Capture\\pacat_" + DateTime.Now.ToString("dd.MM.yyyy") + "_" + DateTime.Now.ToString("HH") + "h" + DateTime.Now.ToString("mm") + "min.wav";
 
         Button(item, 2).PerformClick();
 
@@ -181,6 +181,45 @@ public class Form1Tests : Ui
         Assert.Equal("00:01:00", item.SubItems[1].Text);
         Assert.Contains("Demo capture (1 minute) stopped for pacat", Messages(form));
         Assert.True(Pump(() => Messages(form).Contains("Capture done") && Button(item, 2).Enabled));
+    }
+
+    [Fact]
+    public void TheTimeRunsOnTheRowOfTheInstanceThatRecords()
+    {
+        Form1 form = Start();
+        Play(5);
+        Play(5);
+        GLVItem first = Refresh(form);
+        GLVItem item = Get<GlacialListView>(form, "glvProcesses").Items.Cast<GLVItem>().Single(row => row != first && row.Text == "pacat");
+
+        Button(item, 2).PerformClick();
+
+        Assert.True(Pump(() => item.SubItems[1].Text == "00:00:02"));
+        Assert.True(string.IsNullOrEmpty(first.SubItems[1].Text));
+        Button(item, 3).PerformClick();
+    }
+
+    [Fact]
+    public void MessagesFromSeveralThreadsAreEachWrittenOnce()
+    {
+        Form1 form = Start();
+        foreach (int t in Enumerable.Range(0, 4))
+        {
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    for (int i = 0; i < 200; i++) Call(form, "getMessages", (uint)t, "Message " + t + "." + i);
+                }
+                catch (Exception)
+                {
+                }
+            }).Start();
+        }
+
+        Func<string[]> written = () => Messages(form).Split('\n').Where(line => line.StartsWith("Message ")).ToArray();
+        Assert.True(Pump(() => written().Length >= 800));
+        Assert.Equal(800, written().Distinct().Count());
     }
 
     [Fact]

@@ -79,7 +79,7 @@ public class SettingsTests : Ui
         Form1 form = NewForm1();
         Settings.saveToDirectory = Path.Combine(Startup, "Capture");
         AudioSpyLib.audioProcess ap = new AudioSpyLib.audioProcess { name = "pacat" };
-        string date = DateTime.Now.ToString("dd.MM.yyyy"), time = DateTime.Now.ToString("hh") + "h" + DateTime.Now.ToString("mm") + "min";
+        string date = DateTime.Now.ToString("dd.MM.yyyy"), time = DateTime.Now.ToString("HH") + "h" + DateTime.Now.ToString("mm") + "min";
         Func<int, int, int, int, string> name = (process, day, hour, counter) =>
         {
             Positions(process, day, hour, counter);

@@ -338,8 +338,9 @@ namespace AudioSpy
                     MessageBox.Show("Can not autoinstall driver!" + Environment.NewLine + "Try installing driver manually with installAudioDriver.exe (found in application folder)", "AudioSpy Driver Not Installed!");
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                writeMessage(ex);
             }
             Application.DoEvents();
 
@@ -465,7 +466,7 @@ namespace AudioSpy
                     item.SubItems[0].Tag = ap1.details;
 
                     AudioSpyLib.audioProcess app = ap1;
-                    app.time.Tag = item.Text;
+                    app.time.Tag = item;
                     app.time.Tick += new EventHandler(time_Tick);
                     app.mp.MediaEnded += new EventHandler(mp_MediaEnded);
                     app.process.EnableRaisingEvents = true;
@@ -562,7 +563,7 @@ namespace AudioSpy
             try
             {
                 System.Windows.Forms.Timer t = (System.Windows.Forms.Timer)sender;
-                GLVItem item = glvProcesses.Items.Find((string)t.Tag);
+                GLVItem item = (GLVItem)t.Tag;
                 string _time = item.SubItems[glvProcesses.Columns.GetColumnIndex("ColumnTime")].Text;
                 if (_time == "") item.SubItems[glvProcesses.Columns.GetColumnIndex("ColumnTime")].Text = System.TimeSpan.FromSeconds(1).ToString();
                 else item.SubItems[glvProcesses.Columns.GetColumnIndex("ColumnTime")].Text = TimeSpan.Parse(_time).Add(System.TimeSpan.FromSeconds(1)).ToString();
@@ -656,7 +657,7 @@ namespace AudioSpy
             else if (Settings.file_time.poz == poz)
             {
                 DateTime dt = DateTime.Now;
-                return "_" + dt.ToString("hh") + "h" + dt.ToString("mm") + "min";
+                return "_" + dt.ToString("HH") + "h" + dt.ToString("mm") + "min";
             }
             return null;
         }
@@ -905,7 +906,7 @@ namespace AudioSpy
         {
             while (messagesList.Count > 0 && !bwMessages.CancellationPending)
             {
-                if (messagesList[0].message.ToLower().Contains("done"))
+                if (messagesList[0].message.ToLower().Contains("done") && getItemById(messagesList[0].id) != null)
                 {
                     GLVItem item = getItemById(messagesList[0].id);
                     ((AudioSpyLib.audioProcess)item.Tag).time.Stop();
@@ -930,14 +931,17 @@ namespace AudioSpy
                 {
                     richTextBoxMessages.Invoke(writeTotbMessages = new writeTextTotbMessages(writeMessage), new object[] { messagesList[0].message });
                 }
-                messagesList.RemoveAt(0);
+                lock (messagesList) messagesList.RemoveAt(0);
             }
         }
 
         private void getMessages(uint id, string message)
         {
-            messagesList.Add(new messageStruct(id, message));
-            if (!bwMessages.IsBusy) bwMessages.RunWorkerAsync();
+            lock (messagesList)
+            {
+                messagesList.Add(new messageStruct(id, message));
+                if (!bwMessages.IsBusy) bwMessages.RunWorkerAsync();
+            }
         }
 
         private void setTime(GLVItem item, string time)

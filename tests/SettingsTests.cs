@@ -153,6 +153,32 @@ public class SettingsTests : Ui
     }
 
     [Fact]
+    public void AClickSelectsTheTileUnderItAfterALoadedOrderAndAMove()
+    {
+        Settings.readConfigurationFile();
+        Positions(4, 1, 0, 3);
+        FormSettings dialog = new FormSettings();
+        dialog.Show();
+        ListView list = Get<ListView>(dialog, "listViewFileFormat");
+        Pump(() => false, 300);
+        Assert.Equal(new[] { "date", "time", "counter", "process" }, Order(dialog));
+        Action clickEach = () =>
+        {
+            foreach (ListViewItem item in list.Items.Cast<ListViewItem>().ToList())
+            {
+                System.Drawing.Point point = list.PointToScreen(new System.Drawing.Point(item.Bounds.Left + 10, item.Bounds.Top + item.Bounds.Height / 2));
+                Run("xdotool", "mousemove " + point.X + " " + point.Y + " click 1");
+                Assert.True(Pump(() => list.SelectedItems.Count == 1 && list.SelectedItems[0] == item, 2000), item.Name);
+            }
+        };
+        clickEach();
+
+        Get<Button>(dialog, "buttonUp").PerformClick();
+        Assert.Equal(new[] { "date", "time", "process", "counter" }, Order(dialog));
+        clickEach();
+    }
+
+    [Fact]
     public void PartsAreRemovedAndAddedBackButCounterStays()
     {
         Settings.readConfigurationFile();

@@ -367,6 +367,7 @@ namespace AudioSpy
             {
                 this.textBoxRefreshEvery.Enabled = false;
                 this.labelEvery.Enabled = false;
+                this.labelMinutes.Enabled = false;
             }
             this.textBoxRefreshEvery.Text = Settings.autoRefreshSec.ToString();
             // poz is 1-based, and 0 means the part is left out of the name. Moves run in the order
@@ -375,6 +376,7 @@ namespace AudioSpy
             if (Settings.file_process.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_process.name].ImageKey = "delete";
+                this.listViewFileFormat.Items[Settings.file_process.name].ForeColor = Color.Firebrick;
                 this.listViewFileFormat.Items[Settings.file_process.name].Checked = false;
             }
             else
@@ -382,6 +384,7 @@ namespace AudioSpy
             if (Settings.file_date.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_date.name].ImageKey = "delete";
+                this.listViewFileFormat.Items[Settings.file_date.name].ForeColor = Color.Firebrick;
                 this.listViewFileFormat.Items[Settings.file_date.name].Checked = false;
             }
             else
@@ -389,6 +392,7 @@ namespace AudioSpy
             if (Settings.file_time.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_time.name].ImageKey = "delete";
+                this.listViewFileFormat.Items[Settings.file_time.name].ForeColor = Color.Firebrick;
                 this.listViewFileFormat.Items[Settings.file_time.name].Checked = false;
             }
             else
@@ -396,6 +400,7 @@ namespace AudioSpy
             if (Settings.file_counter.poz == 0)
             {
                 this.listViewFileFormat.Items[Settings.file_counter.name].ImageKey = "delete";
+                this.listViewFileFormat.Items[Settings.file_counter.name].ForeColor = Color.Firebrick;
                 this.listViewFileFormat.Items[Settings.file_counter.name].Checked = false;
             }
             else
@@ -466,8 +471,10 @@ namespace AudioSpy
 
         /// <summary>
         /// With Tile view and AutoArrange off, the screen position does not follow the index. The
-        /// two positions are swapped by hand, and the item is then reinserted so its index matches.
-        /// Errors are swallowed, and the sample is rebuilt even when nothing moved.
+        /// item is reinserted so its index matches, and once the tiles are laid out each one is
+        /// given by hand the position that its new index had, so the tiles between the two ends
+        /// shift by one as well. Errors are swallowed, and the sample is rebuilt even when nothing
+        /// moved.
         /// </summary>
         private void moveItem(int startPoz, int endPoz)
         {
@@ -476,11 +483,14 @@ namespace AudioSpy
                 if (startPoz != endPoz && startPoz >= 0 && (endPoz >= 0 && this.listViewFileFormat.Items.Count >= endPoz) && this.listViewFileFormat.Items.Count >= startPoz)
                 {
                     ListViewItem listViewItem = this.listViewFileFormat.Items[startPoz];
-                    Point point = listViewItem.Position;
-                    listViewItem.Position = this.listViewFileFormat.Items[endPoz].Position;
-                    this.listViewFileFormat.Items[endPoz].Position = point;
+                    Point[] points = new Point[this.listViewFileFormat.Items.Count];
+                    for (int i = 0; i < points.Length; i++)
+                        points[i] = this.listViewFileFormat.Items[i].Position;
                     this.listViewFileFormat.Items.Remove(listViewItem);
                     this.listViewFileFormat.Items.Insert(endPoz, listViewItem);
+                    if (this.listViewFileFormat.IsHandleCreated)
+                        for (int i = 0; i < points.Length; i++)
+                            this.listViewFileFormat.Items[i].Position = points[i];
                     this.listViewFileFormat.Refresh();
                 }
             }

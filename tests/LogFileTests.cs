@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -47,6 +48,32 @@ public class LogFileTests : Ui
 
         Assert.True(Pump(() => File.Exists(Log) && File.ReadAllText(Log).Contains("second")));
         Assert.Matches("^" + Time + " Queued\n\r\n         first\n" + Time + " second\n$", File.ReadAllText(Log));
+    }
+
+    [Fact]
+    public void MessagesLoggedFromSeveralThreadsWhileWritesFailAreEachWrittenOnce()
+    {
+        Directory.CreateDirectory(Log);
+        Thread[] threads = Enumerable.Range(0, 4).Select(t => new Thread(() =>
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                LogFileClass.writeLogFile("message " + t + "." + i);
+                Thread.Sleep(1);
+            }
+        })).ToArray();
+        foreach (Thread thread in threads) thread.Start();
+        Thread.Sleep(30);
+        Directory.Delete(Log);
+        foreach (Thread thread in threads) thread.Join();
+
+        Func<string[]> written = () =>
+        {
+            try { return File.ReadAllLines(Log); }
+            catch (IOException) { return new string[0]; }
+        };
+        Assert.True(Pump(() => written().Length >= 800));
+        Assert.Equal(800, written().Select(line => line.Substring(9)).Distinct().Count());
     }
 
     [Fact]

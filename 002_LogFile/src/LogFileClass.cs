@@ -99,6 +99,7 @@ namespace LogFile
 				if (!Directory.Exists(Application.StartupPath + @"\Log Files"))
 					Directory.CreateDirectory(Application.StartupPath + @"\Log Files");
 
+				lock (errors)
 				try
 				{
 					// While the retry thread is alive, a new message is queued instead of written,
@@ -159,6 +160,7 @@ namespace LogFile
 				if (!Directory.Exists(Application.StartupPath + @"\Log Files"))
 					Directory.CreateDirectory(Application.StartupPath + @"\Log Files");
 
+				lock (errors)
 				try
 				{
 					if (errorThread != null && errorThread.IsAlive)
@@ -212,8 +214,18 @@ namespace LogFile
 			// The loop keeps retrying the first queued message until it is written. It never gives
 			// up on a message, so a write that keeps failing keeps this thread running. RemoveAt
 			// runs only after a successful write, so a failed message stays first in the queue.
-			while (errors.Count > 0)
+			while (true)
 			{
+				// The end is decided under the writers' lock and errorThread is cleared there, so a
+				// message queued meanwhile is either taken by this loop or written by its caller.
+				lock (errors)
+				{
+					if (errors.Count == 0)
+					{
+						errorThread = null;
+						break;
+					}
+				}
 				try
 				{
 					// An empty messageType marks a message logged without a type, which is written
@@ -223,7 +235,7 @@ namespace LogFile
 						writeLogFile(errors[0].message, errors[0].time);
 					else
 						writeLogFile(errors[0].message, errors[0].messageType, errors[0].time);
-					errors.RemoveAt(0);
+					lock (errors) errors.RemoveAt(0);
 				}
 				catch
 				{
@@ -231,7 +243,7 @@ namespace LogFile
 				}
 			}
 			// The thread runs this method itself, so this ends the thread once the queue is empty.
-			errorThread.Abort();
+			Thread.CurrentThread.Abort();
 		}
 
 		/// <summary>
@@ -324,6 +336,7 @@ namespace LogFile
 				if (error.InnerException != null)
 					errorMessage = errorMessage + Environment.NewLine + error.InnerException.Message;
 
+				lock (errors)
 				try
 				{
 					if (errorThread != null && errorThread.IsAlive)
@@ -382,6 +395,7 @@ namespace LogFile
 				if (error.InnerException != null)
 					errorMessage = errorMessage + Environment.NewLine + error.InnerException.Message;
 
+				lock (errors)
 				try
 				{
 					if (errorThread != null && errorThread.IsAlive)
@@ -434,8 +448,10 @@ namespace LogFile
 			{
 				string[] messageArray = message.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
 				string timeText = getTime();
-				SizeF timeSize = tb.CreateGraphics().MeasureString(timeText, tb.Font);
-				SizeF spaceSize = tb.CreateGraphics().MeasureString(" ", tb.Font);
+				Graphics graphics = tb.CreateGraphics();
+				SizeF timeSize = graphics.MeasureString(timeText, tb.Font);
+				SizeF spaceSize = graphics.MeasureString(" ", tb.Font);
+				graphics.Dispose();
 				// The indent is the number of spaces that roughly fills the pixel width of the
 				// time text in the box's font. Continuation lines then line up under the message
 				// even with a proportional font; for example, a time 48 px wide and a 4 px space
@@ -496,8 +512,10 @@ namespace LogFile
 		{
 			string[] messageArray = message.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
 			string timeText = getTime();
-			SizeF timeSize = tb.CreateGraphics().MeasureString(timeText, tb.Font);
-			SizeF spaceSize = tb.CreateGraphics().MeasureString(" ", tb.Font);
+			Graphics graphics = tb.CreateGraphics();
+			SizeF timeSize = graphics.MeasureString(timeText, tb.Font);
+			SizeF spaceSize = graphics.MeasureString(" ", tb.Font);
+			graphics.Dispose();
 			string indent = new string(' ', (int)Math.Round((double)timeSize.Width / (double)spaceSize.Width));
 			tb.Text += Environment.NewLine + timeText + " " + messageArray[0];
 			for (int i = 1; i < messageArray.Length; i++)

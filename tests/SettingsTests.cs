@@ -48,7 +48,7 @@ public class SettingsTests : Ui
         Assert.False(Settings.refreshProcessesListTimer.Enabled);
         Assert.Equal(30000, Settings.refreshProcessesListTimer.Interval);
         Assert.Equal(new[] { "pacat:True", "vlc:False" }, Settings.autoCaptureList.Select(a => a.process + ":" + a.autoCapture));
-        Assert.True(Settings.auoCaptureOn());
+        Assert.True(Settings.autoCaptureOn());
     }
 
     [Fact]
@@ -64,7 +64,7 @@ public class SettingsTests : Ui
         string ini = File.ReadAllText(Ini);
         Assert.Contains("[Auto Capture]\r\npacat=0\r\n", ini);
         Assert.DoesNotContain("vlc", ini);
-        Assert.False(Settings.auoCaptureOn());
+        Assert.False(Settings.autoCaptureOn());
 
         Settings.autoCaptureList.Clear();
         Settings.writeConfigurationFile();

@@ -109,7 +109,7 @@ namespace AudioSpy
             Settings.refreshProcessesListTimer.Tick += new EventHandler(refreshProcessesListTimer_Tick);
             Settings.refreshAutoCaptureTimer.Interval = 1000;
             Settings.refreshAutoCaptureTimer.Tick += new EventHandler(refreshAutoCaptureTimer_Tick);
-            if (Settings.auoCaptureOn())
+            if (Settings.autoCaptureOn())
             {
                 Settings.refreshAutoCaptureTimer.Start();
             }

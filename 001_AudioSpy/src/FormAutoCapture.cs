@@ -124,7 +124,7 @@ namespace AudioSpy
                 Settings.autoCaptureList.Add(new Settings.autoCaptureProcess(this.checkedListBoxProcesses.Items[i].ToString(), this.checkedListBoxProcesses.GetItemChecked(i)));
             }
             Settings.writeConfigurationFile();
-            if (Settings.auoCaptureOn())
+            if (Settings.autoCaptureOn())
                 Settings.refreshAutoCaptureTimer.Start();
             else
                 Settings.refreshAutoCaptureTimer.Stop();

@@ -377,7 +377,7 @@ namespace AudioSpy
         /// This returns true if at least one listed process has auto capture enabled, and false
         /// when the list is empty.
         /// </summary>
-        public static bool auoCaptureOn()
+        public static bool autoCaptureOn()
         {
             foreach (autoCaptureProcess temp in autoCaptureList)
             {

@@ -31,8 +31,8 @@ namespace AudioSpy
         private GroupBox groupBoxRefreshList;
         private Label labelEvery;
         private CheckBox checkBoxUseAutoRefresh;
-        private NumericUpDown textBoxRefreshEvery;
-        private Label labelMinutes;
+        private NumericUpDown numericUpDownRefreshEvery;
+        private Label labelSeconds;
         private Label labelMax;
         private Label labelSample;
 
@@ -62,15 +62,15 @@ namespace AudioSpy
             this.listViewFileFormat = new System.Windows.Forms.ListView();
             this.imageListFileFormat = new System.Windows.Forms.ImageList(this.components);
             this.groupBoxRefreshList = new System.Windows.Forms.GroupBox();
-            this.labelMinutes = new System.Windows.Forms.Label();
+            this.labelSeconds = new System.Windows.Forms.Label();
             this.labelMax = new System.Windows.Forms.Label();
             this.labelEvery = new System.Windows.Forms.Label();
             this.checkBoxUseAutoRefresh = new System.Windows.Forms.CheckBox();
-            this.textBoxRefreshEvery = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownRefreshEvery = new System.Windows.Forms.NumericUpDown();
             this.groupBoxCaptureDir.SuspendLayout();
             this.groupBoxFileFormat.SuspendLayout();
             this.groupBoxRefreshList.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.textBoxRefreshEvery)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownRefreshEvery)).BeginInit();
             this.SuspendLayout();
             // 
             // imageList1
@@ -230,8 +230,8 @@ namespace AudioSpy
             // 
             // groupBoxRefreshList
             // 
-            this.groupBoxRefreshList.Controls.Add(this.textBoxRefreshEvery);
-            this.groupBoxRefreshList.Controls.Add(this.labelMinutes);
+            this.groupBoxRefreshList.Controls.Add(this.numericUpDownRefreshEvery);
+            this.groupBoxRefreshList.Controls.Add(this.labelSeconds);
             this.groupBoxRefreshList.Controls.Add(this.labelMax);
             this.groupBoxRefreshList.Controls.Add(this.labelEvery);
             this.groupBoxRefreshList.Controls.Add(this.checkBoxUseAutoRefresh);
@@ -242,14 +242,14 @@ namespace AudioSpy
             this.groupBoxRefreshList.TabStop = false;
             this.groupBoxRefreshList.Text = "Auto Refresh Processes List";
             // 
-            // labelMinutes
+            // labelSeconds
             // 
-            this.labelMinutes.AutoSize = true;
-            this.labelMinutes.Location = new System.Drawing.Point(174, 50);
-            this.labelMinutes.Name = "labelMinutes";
-            this.labelMinutes.Size = new System.Drawing.Size(47, 13);
-            this.labelMinutes.TabIndex = 1;
-            this.labelMinutes.Text = "seconds";
+            this.labelSeconds.AutoSize = true;
+            this.labelSeconds.Location = new System.Drawing.Point(174, 50);
+            this.labelSeconds.Name = "labelSeconds";
+            this.labelSeconds.Size = new System.Drawing.Size(47, 13);
+            this.labelSeconds.TabIndex = 1;
+            this.labelSeconds.Text = "seconds";
             // 
             // labelMax
             // 
@@ -281,23 +281,23 @@ namespace AudioSpy
             this.checkBoxUseAutoRefresh.UseVisualStyleBackColor = true;
             this.checkBoxUseAutoRefresh.CheckedChanged += new System.EventHandler(this.checkBoxUseAutoRefresh_CheckedChanged);
             // 
-            // textBoxRefreshEvery
+            // numericUpDownRefreshEvery
             // 
-            this.textBoxRefreshEvery.Location = new System.Drawing.Point(109, 48);
-            this.textBoxRefreshEvery.Maximum = new decimal(new int[] {
+            this.numericUpDownRefreshEvery.Location = new System.Drawing.Point(109, 48);
+            this.numericUpDownRefreshEvery.Maximum = new decimal(new int[] {
             86400,
             0,
             0,
             0});
-            this.textBoxRefreshEvery.Minimum = new decimal(new int[] {
+            this.numericUpDownRefreshEvery.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             0});
-            this.textBoxRefreshEvery.Name = "textBoxRefreshEvery";
-            this.textBoxRefreshEvery.Size = new System.Drawing.Size(62, 20);
-            this.textBoxRefreshEvery.TabIndex = 2;
-            this.textBoxRefreshEvery.Value = new decimal(new int[] {
+            this.numericUpDownRefreshEvery.Name = "numericUpDownRefreshEvery";
+            this.numericUpDownRefreshEvery.Size = new System.Drawing.Size(62, 20);
+            this.numericUpDownRefreshEvery.TabIndex = 2;
+            this.numericUpDownRefreshEvery.Value = new decimal(new int[] {
             3,
             0,
             0,
@@ -326,7 +326,7 @@ namespace AudioSpy
             this.groupBoxFileFormat.PerformLayout();
             this.groupBoxRefreshList.ResumeLayout(false);
             this.groupBoxRefreshList.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.textBoxRefreshEvery)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownRefreshEvery)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -365,11 +365,11 @@ namespace AudioSpy
             this.checkBoxUseAutoRefresh.Checked = Settings.autoRefreshU;
             if (!Settings.autoRefreshU)
             {
-                this.textBoxRefreshEvery.Enabled = false;
+                this.numericUpDownRefreshEvery.Enabled = false;
                 this.labelEvery.Enabled = false;
-                this.labelMinutes.Enabled = false;
+                this.labelSeconds.Enabled = false;
             }
-            this.textBoxRefreshEvery.Text = Settings.autoRefreshSec.ToString();
+            this.numericUpDownRefreshEvery.Text = Settings.autoRefreshSec.ToString();
             // poz is 1-based, and 0 means the part is left out of the name. Moves run in the order
             // process, date, time, counter, and each move shifts the items between its two indices
             // by one.
@@ -446,7 +446,7 @@ namespace AudioSpy
                 {
                     // The control holds the value within 1..86400, so 0 is stored only when the
                     // text cannot be parsed.
-                    Settings.autoRefreshSec = Convert.ToInt32(this.textBoxRefreshEvery.Text);
+                    Settings.autoRefreshSec = Convert.ToInt32(this.numericUpDownRefreshEvery.Text);
                 }
                 catch
                 {
@@ -638,14 +638,14 @@ namespace AudioSpy
             if (this.checkBoxUseAutoRefresh.Checked)
             {
                 this.labelEvery.Enabled = true;
-                this.labelMinutes.Enabled = true;
-                this.textBoxRefreshEvery.Enabled = true;
+                this.labelSeconds.Enabled = true;
+                this.numericUpDownRefreshEvery.Enabled = true;
             }
             else
             {
                 this.labelEvery.Enabled = false;
-                this.labelMinutes.Enabled = false;
-                this.textBoxRefreshEvery.Enabled = false;
+                this.labelSeconds.Enabled = false;
+                this.numericUpDownRefreshEvery.Enabled = false;
             }
         }
 

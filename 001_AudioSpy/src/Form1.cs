@@ -272,7 +272,7 @@ namespace AudioSpy
                         GLVItem item = glvProcesses.Items.Find(Settings.autoCaptureList[i].process);
                         if (item == null)
                         {
-                            paintProcessW();
+                            refreshProcessesList();
                             item = glvProcesses.Items.Find(Settings.autoCaptureList[i].process);
                         }
                         if (item != null)
@@ -309,7 +309,7 @@ namespace AudioSpy
 
         private void refreshProcessesListTimer_Tick(object sender, EventArgs e)
         {
-            paintProcessW();
+            refreshProcessesList();
         }
 
         private void Form1_Shown(object sender, EventArgs e)
@@ -318,7 +318,7 @@ namespace AudioSpy
             {
                 if (audioDriver.testAudioDriver.testDriver() && audioDriver.testAudioDriver.isDriverRunning())
                 {
-                    paintProcessW();
+                    refreshProcessesList();
                 }
                 else if (File.Exists(Application.StartupPath + "\\Install AudioSpy Driver\\inst.exe") && File.Exists(Application.StartupPath + "\\Install AudioSpy Driver\\AudioSpy.sys"))
                 {
@@ -330,7 +330,7 @@ namespace AudioSpy
                     while (!p.HasExited) ;
                     if (audioDriver.testAudioDriver.testDriver() && audioDriver.testAudioDriver.isDriverRunning())
                     {
-                        paintProcessW();
+                        refreshProcessesList();
                     }
                 }
                 else
@@ -354,7 +354,7 @@ namespace AudioSpy
 
         private void toolStripButtonRefresh_Click(object sender, EventArgs e)
         {
-            paintProcessW();
+            refreshProcessesList();
         }
 
         private bool processFound(GLVItem item)
@@ -403,7 +403,7 @@ namespace AudioSpy
             glvProcesses.Refresh();
         }
 
-        private void paintProcessW()
+        private void refreshProcessesList()
         {
             try
             {

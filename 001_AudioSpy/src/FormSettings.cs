@@ -429,17 +429,13 @@ namespace AudioSpy
                 // Position is the item index plus one, or 0 when unchecked. With DATE, PROCESS
                 // NAME, TIME (removed), COUNTER this gives date 1, process 2, time 0, counter 4,
                 // so a removed part still takes up an index.
-                int processPosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
-                Settings.file_process.poz = processPosition;
+                Settings.file_process.poz = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 listViewItem = this.listViewFileFormat.Items[Settings.file_date.name];
-                int datePosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
-                Settings.file_date.poz = datePosition;
+                Settings.file_date.poz = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 listViewItem = this.listViewFileFormat.Items[Settings.file_time.name];
-                int timePosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
-                Settings.file_time.poz = timePosition;
+                Settings.file_time.poz = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 listViewItem = this.listViewFileFormat.Items[Settings.file_counter.name];
-                int counterPosition = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
-                Settings.file_counter.poz = counterPosition;
+                Settings.file_counter.poz = listViewItem.Checked ? this.listViewFileFormat.Items.IndexOf(listViewItem) + 1 : 0;
                 Settings.saveToDirectory = this.textBoxDir.Text;
                 Settings.autoRefreshU = this.checkBoxUseAutoRefresh.Checked;
                 try
@@ -540,8 +536,7 @@ namespace AudioSpy
             {
                 if (this.listViewFileFormat.SelectedItems[0].Text.ToUpper() != "COUNTER")
                 {
-                    string upper = this.listViewFileFormat.SelectedItems[0].Text.ToUpper();
-                    switch (upper)
+                    switch (this.listViewFileFormat.SelectedItems[0].Text.ToUpper())
                     {
                         case "PROCESS NAME":
                             this.listViewFileFormat.SelectedItems[0].ImageKey = "process";
@@ -595,7 +590,7 @@ namespace AudioSpy
                 this.buttonUp.Enabled = true;
             }
             // COUNTER never gets Add or Delete enabled.
-            if (!(e.Item.Text.ToUpper() != "COUNTER"))
+            if (e.Item.Text.ToUpper() == "COUNTER")
                 return;
             if (e.Item.Checked)
                 this.buttonDelete.Enabled = true;
@@ -660,10 +655,7 @@ namespace AudioSpy
                 foreach (ListViewItem item in this.listViewFileFormat.Items)
                 {
                     if (item.Checked)
-                    {
-                        Label label = this.labelSample;
-                        label.Text = label.Text + item.Tag.ToString() + "_";
-                    }
+                        this.labelSample.Text += item.Tag.ToString() + "_";
                 }
                 // Drops the trailing underscore. With no item checked, it drops the space after
                 // "Sample:" instead.

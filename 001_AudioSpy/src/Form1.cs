@@ -878,7 +878,7 @@ namespace AudioSpy
 
                 try
                 {
-                    trackBarPlaying.Value = Convert.ToInt32(currentMilliseconds * trackBarPlaying.Maximum / totalMilliseconds);
+                    trackBarPlaying.Value = currentMilliseconds * trackBarPlaying.Maximum / totalMilliseconds;
                 }
                 catch
                 {
@@ -1068,7 +1068,7 @@ namespace AudioSpy
         {
             ProcessStartInfo pi = new ProcessStartInfo(link);
             pi.CreateNoWindow = true;
-            Process p = Process.Start(pi);
+            Process.Start(pi);
         }
 
         private void buyToolStripMenuItem_Click(object sender, EventArgs e)

@@ -303,7 +303,6 @@ namespace AudioSpy
                     {
                     }
                 }
-                Application.DoEvents();
             }
         }
 
@@ -889,8 +888,6 @@ namespace AudioSpy
             catch
             {
             }
-
-            Application.DoEvents();
         }
 
         private void writeMessage(string message)
